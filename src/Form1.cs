@@ -57,12 +57,12 @@ namespace fak
         /// Loads every template and data piece into the static lists before anything is written.
         /// The list names match the file roles: header.ps and landscape.ps come from the _01
         /// folder, NN.solvono from tmp_solvono, and label.ps from each numbered section folder.
+        /// Returns false when a file could not be read.
         /// </summary>
-        public void ObjStreamReader()
+        public bool ObjStreamReader()
         {
-            // One try block covers all eighteen reads, so the first missing file stops the rest.
-            // The later lists then stay empty, and ObjStreamWriter still runs and writes a partial
-            // All.ps.
+            // One try block covers all eighteen reads, so the first missing file stops the rest
+            // and Form1_Load writes and converts nothing.
             try
             {
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(patch1 + "landscape.ps"))
@@ -253,15 +253,17 @@ namespace fak
             {
                 MessageBox.Show("The file could not be read:");
                 MessageBox.Show(e.Message);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
         /// Writes All.ps and the batch script that converts it. For each section the order is
         /// header, then data, then label, because the label is printed over the data that the
-        /// header page set up.
+        /// header page set up. Returns false when either file could not be written.
         /// </summary>
-        public void ObjStreamWriter()
+        public bool ObjStreamWriter()
         {
             try
             {
@@ -400,11 +402,13 @@ namespace fak
             }
             catch (Exception e)
             {
-                // Write errors are only shown in a message box. Form1_Load still goes on to run
-                // whatever solvono.bat is already on disk.
+                // Write errors are shown in a message box, and Form1_Load then runs no
+                // solvono.bat.
                 MessageBox.Show("ga bisa tulis:");
                 MessageBox.Show(e.Message);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -413,8 +417,11 @@ namespace fak
         /// </summary>
         private void Form1_Load(object sender, EventArgs e)
         {
-            ObjStreamReader();
-            ObjStreamWriter();
+            if (!ObjStreamReader() || !ObjStreamWriter())
+            {
+                Application.Exit();
+                return;
+            }
 
             // Execute solvono.bat
             Process p = new Process();
