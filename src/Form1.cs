@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 namespace fak
 {
-    using System.Collections.Generic;
     using System.Diagnostics;
     using System.Linq;
 
