@@ -390,13 +390,11 @@ namespace fak
                 // path.
                 using (System.IO.StreamWriter file = new System.IO.StreamWriter(patch + "solvono.bat"))
                 {
-                    string tulisangw;
                     // Ghostscript runs in batch mode with no pause between pages and the pdfwrite
                     // device. Setting an owner password restricts what can be done with All.pdf.
                     // The -I path lets gswin32c find its own library files in the bundled gs
                     // folder.
-                    tulisangw = "c:\\xampp\\htdocs\\dorranex_DEVEL\\PostScript\\gs\\gswin32c.exe -Ic:/xampp/htdocs/dorranex_DEVEL/Postscript/gs/ -dBATCH -q -dNOPAUSE -sDEVICE=pdfwrite -sOwnerPassword=OWNER_PASSWORD_PLACEHOLDER   -sOutputFile=C:/xampp/htdocs/dorranex_DEVEL/PostScript/All.pdf C:/xampp/htdocs/dorranex_DEVEL/PostScript/All.ps";
-                    file.WriteLine(tulisangw);
+                    file.WriteLine("c:\\xampp\\htdocs\\dorranex_DEVEL\\PostScript\\gs\\gswin32c.exe -Ic:/xampp/htdocs/dorranex_DEVEL/Postscript/gs/ -dBATCH -q -dNOPAUSE -sDEVICE=pdfwrite -sOwnerPassword=OWNER_PASSWORD_PLACEHOLDER   -sOutputFile=C:/xampp/htdocs/dorranex_DEVEL/PostScript/All.pdf C:/xampp/htdocs/dorranex_DEVEL/PostScript/All.ps");
                 }
             }
             catch (Exception e)
