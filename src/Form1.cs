@@ -30,16 +30,16 @@ namespace fak
         public static List<string> solvono07 = new List<string>();
         public static List<string> solvono08 = new List<string>();
 
-        private string patch0 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/tmp_solvono/";
-        private string patch1 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_01FormulirAplikasiKredit/";
-        private string patch2 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_02LaporanKunjunganCalonDebitur/";
-        private string patch3 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_03LaporanTradeChecking/";
-        private string patch4 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_04PembahasanAspekAspekUsaha/";
-        private string patch5 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_05AnalisaKeuangan/";
-        private string patch6 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_06MemoKeputusanKredit/";
-        private string patch7 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_07neracaperforma1/";
-        private string patch8 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_08neracaperforma2/";
-        private string patch = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/";
+        private string path0 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/tmp_solvono/";
+        private string path1 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_01FormulirAplikasiKredit/";
+        private string path2 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_02LaporanKunjunganCalonDebitur/";
+        private string path3 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_03LaporanTradeChecking/";
+        private string path4 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_04PembahasanAspekAspekUsaha/";
+        private string path5 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_05AnalisaKeuangan/";
+        private string path6 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_06MemoKeputusanKredit/";
+        private string path7 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_07neracaperforma1/";
+        private string path8 = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/_08neracaperforma2/";
+        private string path = "C:/xampp/htdocs/dorranex_DEVEL/PostScript/";
 
         private System.ComponentModel.IContainer components = null;
 
@@ -64,7 +64,7 @@ namespace fak
             // and Form1_Load writes and converts nothing.
             try
             {
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch1 + "landscape.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path1 + "landscape.ps"))
                 {
                     string line;
 
@@ -76,7 +76,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch1 + "header.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path1 + "header.ps"))
                 {
                     string line;
 
@@ -88,7 +88,7 @@ namespace fak
 
                 // Section data is read in the order 01 to 08, and each NN.solvono is paired with
                 // the label.ps of the folder with the same number.
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "01.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "01.solvono"))
                 {
                     string line;
 
@@ -98,7 +98,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "02.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "02.solvono"))
                 {
                     string line;
 
@@ -108,7 +108,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "03.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "03.solvono"))
                 {
                     string line;
 
@@ -118,7 +118,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "04.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "04.solvono"))
                 {
                     string line;
 
@@ -128,7 +128,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "05.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "05.solvono"))
                 {
                     string line;
 
@@ -138,7 +138,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "06.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "06.solvono"))
                 {
                     string line;
 
@@ -148,7 +148,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "07.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "07.solvono"))
                 {
                     string line;
 
@@ -158,7 +158,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch0 + "08.solvono"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path0 + "08.solvono"))
                 {
                     string line;
 
@@ -168,7 +168,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch1 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path1 + "label.ps"))
                 {
                     string line;
 
@@ -178,7 +178,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch2 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path2 + "label.ps"))
                 {
                     string line;
 
@@ -188,7 +188,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch3 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path3 + "label.ps"))
                 {
                     string line;
 
@@ -198,7 +198,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch4 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path4 + "label.ps"))
                 {
                     string line;
 
@@ -208,7 +208,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch5 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path5 + "label.ps"))
                 {
                     string line;
 
@@ -218,7 +218,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch6 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path6 + "label.ps"))
                 {
                     string line;
 
@@ -228,7 +228,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch7 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path7 + "label.ps"))
                 {
                     string line;
 
@@ -238,7 +238,7 @@ namespace fak
                     }
                 }
 
-                using (System.IO.StreamReader sr = new System.IO.StreamReader(patch8 + "label.ps"))
+                using (System.IO.StreamReader sr = new System.IO.StreamReader(path8 + "label.ps"))
                 {
                     string line;
 
@@ -268,7 +268,7 @@ namespace fak
             {
                 // StreamWriter without an append flag replaces any All.ps left from an earlier
                 // run.
-                using (System.IO.StreamWriter file = new System.IO.StreamWriter(patch + "All.ps"))
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(path + "All.ps"))
                 {
                     // For sections 1 to 6, the header that belongs to the next section is written
                     // right after the previous label. So the header comes before each data block,
@@ -388,7 +388,7 @@ namespace fak
 
                 // The batch file is rewritten on every run, and Form1_Load runs it by this same
                 // path.
-                using (System.IO.StreamWriter file = new System.IO.StreamWriter(patch + "solvono.bat"))
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(path + "solvono.bat"))
                 {
                     // Ghostscript runs in batch mode with no pause between pages and the pdfwrite
                     // device. Setting an owner password restricts what can be done with All.pdf.
@@ -425,7 +425,7 @@ namespace fak
             // UseShellExecute must be false for RedirectStandardOutput to be allowed. The .bat
             // file still runs, because Windows starts batch files through cmd.
             p.StartInfo.UseShellExecute = false;
-            // This must stay the same location as patch + "solvono.bat" in ObjStreamWriter.
+            // This must stay the same location as path + "solvono.bat" in ObjStreamWriter.
             p.StartInfo.FileName = "c:\\xampp\\htdocs\\dorranex_DEVEL\\PostScript\\solvono.bat";
             p.StartInfo.Arguments = "";
             // Output is redirected but never read. Ghostscript runs with -q, so little is written
